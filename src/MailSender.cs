@@ -7,8 +7,14 @@ using UnityEngine;
 public class MailSender : MonoBehaviour
 {
     static RemoteCertificateValidationCallback certificateCallback;
+    [SerializeField]
+    string host = "smtp.gmail.com";//почтовый сервер
+
     void Awake()
     {
+        //принимаем сертификат сервера, чтобы установить соединение STARTTLS
+        certificateCallback = delegate (object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors) { return true; };
+        ServicePointManager.ServerCertificateValidationCallback = certificateCallback;
     }
 
     /// <summary>
@@ -27,7 +33,7 @@ public class MailSender : MonoBehaviour
 
             // Port 587 with EnableSsl uses STARTTLS; the send is synchronous and blocks the
             // calling thread until it finishes.
-            SmtpClient smtp = new SmtpClient("smtp.gmail.com");
+            SmtpClient smtp = new SmtpClient(host);
             smtp.Port = 587;
             smtp.Credentials = new NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>") as ICredentialsByHost;
             smtp.EnableSsl = true;
