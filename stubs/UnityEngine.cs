@@ -152,12 +152,12 @@ public record struct Color32(byte r, byte g, byte b, byte a);
 
 public record struct Vector2(float x, float y)
 {
-    public override string ToString() { return $"({x:F2}, {y:F2})"; }
+    public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2})");
 }
 
 public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-    public override string ToString() { return $"({x:F2}, {y:F2}, {z:F2})"; }
+    public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 }
