@@ -12,7 +12,7 @@ while ((line = Console.ReadLine()) != null)
     float seconds = 0;
     try
     {
-        switch (words[0] + (words[0] == "open" ? " " + arg : ""))
+        switch (words[0] == "open" ? line.Trim() : words[0])
         {
             case "esc": Input.Release(KeyCode.Escape); break;
             case "click": (arg == "lang" ? scene.langButton : scene.sections[int.Parse(arg) - 1]).onClick.Invoke(); break;
