@@ -82,11 +82,17 @@ public class FruitButton : MonoBehaviour
                 Purchaser.BuyFullVersion += UnLocked;
             }
         }
-        // The handler is subscribed once in Start and never removed, so a destroyed button would
-        // still be called on a language change.
         LanguageManager.changeLang += OnChangeLang;
         OnChangeLang();
         gameObject.GetComponent<Button>().onClick.AddListener(OnClick);
+    }
+    /// <summary>
+    /// Отписаться от событий при уничтожении кнопки.
+    /// </summary>
+    void OnDestroy()
+    {
+        LanguageManager.changeLang -= OnChangeLang;
+        Purchaser.BuyFullVersion -= UnLocked;
     }
     /// <summary>
     /// Применить параметры для версии на которую нет прав доступа.

@@ -14,6 +14,11 @@ public class LangBtn : MonoBehaviour {
         OnChangeLang();
     }
 
+    void OnDestroy()
+    {
+        LanguageManager.changeLang -= OnChangeLang;
+    }
+
     void OnChangeLang()
     {
         SpriteState ss = new SpriteState();

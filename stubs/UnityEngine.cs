@@ -46,7 +46,7 @@ public class GameObject : Object
         return component;
     }
 
-    public void SendMessage(string method, object value)
+    public void SendMessage(string method, params object[] value)
     {
         foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) b.Call(method, value);
     }
@@ -80,6 +80,7 @@ public static class Application
     //для хоста
     public static void LoadEmptyScene()
     {
+        foreach (GameObject go in GameObject.scene) go.SendMessage("OnDestroy");
         GameObject.scene.Clear();
         quitRequested = false;
     }

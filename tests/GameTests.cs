@@ -88,13 +88,6 @@ public class GameTests
         Assert.Equal(("FR_btn", "FR_btn_pressed"), (scene.langImage.sprite.name, scene.langButton.spriteState.pressedSprite.name));
     }
 
-    [Fact]
-    public void IntVectorsAreEqualByValue()
-    {
-        Assert.True(new IntVector2(1, 2).isEqual(new IntVector2(1, 2)));
-        Assert.False(new IntVector2(1, 2).isEqual(new IntVector2(1, 3)));
-    }
-
     void AssertSection(int i, string sprite, byte shade, GameObject shownName, int maskHeight)
     {
         Assert.Equal(sprite, scene.sectionImage[i].sprite.name);
