@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 
-using DG.Tweening;
-
 /// <summary>
 /// Demo that tweens two cubes the same way: one through the Transform shortcut, the other through a
 /// generic getter/setter tween.
