@@ -10,7 +10,7 @@ public class Sequences : MonoBehaviour
     {
         // Steps run in order: the rise and the rotation run together, then the vertical squash
         // follows after them.
-        DG.Tweening.Sequence s = DOTween.Sequence();
+        Sequence s = DOTween.Sequence();
         s.Append(target.DOMoveY(2, 1));
         s.Join(target.DORotate(new Vector3(0, 135, 0), 1, RotateMode.Fast));
         s.Append(target.DOScaleY(0.2f, 1));
