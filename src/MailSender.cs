@@ -35,7 +35,7 @@ public class MailSender : MonoBehaviour
             // calling thread until it finishes.
             SmtpClient smtp = new SmtpClient(host);
             smtp.Port = 587;
-            smtp.Credentials = new NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>") as ICredentialsByHost;
+            smtp.Credentials = new NetworkCredential("sender@mail.example", "<SMTP_PASSWORD>");
             smtp.EnableSsl = true;
 
             smtp.Send(mail);
